@@ -46,7 +46,7 @@ namespace LanraVex.Modules.LanraVexGallery
         public string nivoTheme = string.Empty;
         public string SliderStart = "";
         public string localecode = "s";
-        public string jQuery = "";
+        public string jQuery = edsJquery.jQVersion;
 	    public SSSettings myappSettings = new SSSettings();
 
 	    //private declarations
@@ -129,7 +129,7 @@ namespace LanraVex.Modules.LanraVexGallery
         {
             string strReturn = "";
             if (myappSettings.OpenMediaUrl == "false")
-                strReturn = "lightbox[" + this.ModuleId.ToString();
+                strReturn = "lightbox[" + this.ModuleId.ToString() + "]";
             return strReturn;
         }
         /// <summary>
@@ -193,7 +193,7 @@ namespace LanraVex.Modules.LanraVexGallery
             if (String.IsNullOrWhiteSpace(strAlt))
                 return "alt=\"#\"";
             else
-                return strAlt;
+                return "alt=\"" + strAlt + "\"";
         }
 
         #region Event Handlers
@@ -399,7 +399,7 @@ namespace LanraVex.Modules.LanraVexGallery
                         myappSettings.FixedResponsiveLayoutTypeSelect = "f";
 
                     if (node.SelectSingleNode("/settings/CSSThemeDisplayStyle") != null && node.SelectSingleNode("/settings/CSSThemeDisplayStyle").HasChildNodes)
-                        myappSettings.CSSThemeDisplayStyle = node.SelectSingleNode("/settings/CSSThemeDisplayStyle").ChildNodes[0].Value.ToString().ToLower();
+                        myappSettings.CSSThemeDisplayStyle = node.SelectSingleNode("/settings/CSSThemeDisplayStyle").ChildNodes[0].Value.ToString();
                     else
                         myappSettings.CSSThemeDisplayStyle = "classic";
 
@@ -424,14 +424,14 @@ namespace LanraVex.Modules.LanraVexGallery
                         {
                             case "nivoSlider3":
                                 myappSettings.CSSThemeDisplayStyle = "nivoSlider2";
-                                slideBorder2 = slideBorder2 + " nivoSlider-theme-" + myappSettings.CSSThemeDisplayStyle;
+                                slideBorder2 = slideBorder2 + " nivoSlider-theme-" + myappSettings.CSSThemeDisplayStyle + "\">";
                                 break;
                             default:
-                                slideBorder2 = slideBorder2 + " nivoSlider-theme-" + myappSettings.CSSThemeDisplayStyle;
+                                slideBorder2 = slideBorder2 + " nivoSlider-theme-" + myappSettings.CSSThemeDisplayStyle + "\">";
                                 break;
 
                         }
-                        nivoTheme = "style=\"width:" + myappSettings.SSImageWidth + "px;height:" + myappSettings.SSImageHeight;
+                        nivoTheme = "style=\"width:" + myappSettings.SSImageWidth + "px;height:" + myappSettings.SSImageHeight + "px;\"";
                     }
 
                     if (myappSettings.FixedResponsiveLayoutTypeSelect == "f")
@@ -442,7 +442,7 @@ namespace LanraVex.Modules.LanraVexGallery
                     {
                         imageItemstyle = "style=\"width:1px;max-width:100%;height:auto;\"";
                         nivoTheme = "";
-                        classicOpenDiv = "";
+                        classicOpenDiv = classicCloseDiv = "";
                     }
 
                     repImageSlider.DataBind();
@@ -472,7 +472,7 @@ namespace LanraVex.Modules.LanraVexGallery
                             StringBuilder sb = new StringBuilder();
                             sb.Append("<script type=\"text/javascript\">");
                             sb.Append(jQuery + "(" + DataAcess.DOCUMENTREADY + ")");
-                            sb.Append("{" + ModulNr + ".sliderlightbox(" + Request.QueryString["ppk"] + "); }");
+                            sb.Append("{" + ModulNr + ".sliderlightbox(" + Request.QueryString["ppk"] + "); });");
                             sb.Append("</script>");
                             sb.Append("<!-- start: ImageSliderOnejs.ascx -->");
                             ltOpenImage.Text = sb.ToString();
