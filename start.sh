@@ -39,7 +39,9 @@ echo "The example: $LVG_URL (?mid=1 to 6)"
 
 if [ "$1" = test ]; then
 	status=0
-	dotnet test tests -nologo || status=$?
+	dotnet test tests -nologo > $RUN/test.log 2>&1 || status=$?
+	cat $RUN/test.log
+	sed -n 's/.*Failed: *\([0-9]*\), Passed: *\([0-9]*\).*/\2 passed, \1 failed/p' $RUN/test.log
 	stop
 	service postgresql stop >/dev/null
 	exit $status

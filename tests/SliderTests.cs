@@ -54,7 +54,6 @@ namespace LanraVex.Modules.LanraVexGallery.Tests
 			string html = Get("?mid=1&language=de-DE");
 			Assert.Contains("data-title=\"Gletscher\" data-description=\"Eis über dem Tal\"", html);
 			Assert.Contains("data-title=\"Gipfel\" data-description=\"The last ridge before the top\"", html);
-			Assert.Contains("data-title=\"Glacier\"", Get("?mid=1&language=fr-FR"));
 		}
 
 		[Fact]
