@@ -16,9 +16,10 @@ stop
 if [ "$1" = stop ]; then service postgresql stop >/dev/null; exit 0; fi
 
 npm install --no-audit --no-fund --silent
-mkdir -p src/DesktopModules/LanraVexGallery/jquery/jquery.ui.tooltip src/Resources/Shared/Scripts/jquery $RUN
-cp node_modules/qtip2/dist/jquery.qtip.js src/DesktopModules/LanraVexGallery/jquery/jquery.ui.tooltip/jquery.ui.tooltip.js
-cp node_modules/qtip2/dist/jquery.qtip.css src/DesktopModules/LanraVexGallery/jquery/jquery.ui.tooltip/jquery.ui.tooltip.css
+TIP=src/DesktopModules/LanraVexGallery/jquery/jquery.ui.tooltip
+mkdir -p $TIP src/Resources/Shared/Scripts/jquery $RUN
+cp node_modules/qtip2/dist/jquery.qtip.js $TIP/jquery.ui.tooltip.js
+cp node_modules/qtip2/dist/jquery.qtip.css $TIP/jquery.ui.tooltip.css
 cp node_modules/jquery/dist/jquery.min.js src/Resources/Shared/Scripts/jquery/
 dotnet build src/DesktopModules/LanraVexGallery/LanraVexGallery.csproj -v q -nologo
 

@@ -33,8 +33,6 @@ function lanraVexSlider($, nr, o) {
 		return function () { $(this)[e.effect](e.duration); };
 	}
 
-	if (!slides.length)
-		return {};
 	if (o.paging == 'true') {
 		slides.each(function (i) {
 			$('<a href="#"></a>').text(i + 1).click(function () { show(i); return false; }).appendTo(paging);
@@ -42,11 +40,13 @@ function lanraVexSlider($, nr, o) {
 		paging.insertAfter(slider);
 	}
 	slider.find('a[rel="lightbox[' + o.module + ']"]').click(function () { lightbox($(this)); return false; });
-	show(Math.max(parseInt(o.start, 10) || 0, 0));
-	if (o.autoSlide == 'true')
-		setInterval(function () {
-			show(o.autoSlideRandom == 'true' ? Math.floor(Math.random() * slides.length) : current + 1);
-		}, parseInt(o.pause, 10));
+	if (slides.length) {
+		show(Math.max(parseInt(o.start, 10) || 0, 0));
+		if (o.autoSlide == 'true')
+			setInterval(function () {
+				show(o.autoSlideRandom == 'true' ? Math.floor(Math.random() * slides.length) : current + 1);
+			}, parseInt(o.pause, 10));
+	}
 
 	return {
 		// opens the picture in the lightbox, on its slide
