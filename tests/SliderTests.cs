@@ -28,7 +28,7 @@ namespace LanraVex.Modules.LanraVexGallery.Tests
 		}
 
 		[Fact]
-		public void J1_SliderShowsTheGalleryInSortOrder()
+		public void SliderShowsTheGalleryInSortOrder()
 		{
 			string html = Get("?mid=1");
 			Assert.Equal("2,1,3", PictureIds(html));
@@ -39,7 +39,7 @@ namespace LanraVex.Modules.LanraVexGallery.Tests
 		}
 
 		[Fact]
-		public void J1_DescendingOrderWebpAndOtherDisplayTypes()
+		public void DescendingOrderWebpAndOtherDisplayTypes()
 		{
 			string html = Get("?mid=2", "image/webp,*/*");
 			Assert.Equal("6,5,4", PictureIds(html));
@@ -49,7 +49,7 @@ namespace LanraVex.Modules.LanraVexGallery.Tests
 		}
 
 		[Fact]
-		public void J2_PageLanguageGivesLocalizedContent()
+		public void PageLanguageGivesLocalizedContent()
 		{
 			string html = Get("?mid=1&language=de-DE");
 			Assert.Contains("data-title=\"Gletscher\" data-description=\"Eis über dem Tal\"", html);
@@ -57,7 +57,7 @@ namespace LanraVex.Modules.LanraVexGallery.Tests
 		}
 
 		[Fact]
-		public void J3_NotActiveShowsTheTextAndNoSlider()
+		public void NotActiveShowsTheTextAndNoSlider()
 		{
 			string html = Get("?mid=3");
 			Assert.Contains("This gallery is not active.", html);
@@ -65,7 +65,7 @@ namespace LanraVex.Modules.LanraVexGallery.Tests
 		}
 
 		[Fact]
-		public void J4_BlogEntryPicksTheGallery()
+		public void BlogEntryPicksTheGallery()
 		{
 			string html = Get("?mid=4&EntryId=7");
 			Assert.Equal("4,5,6", PictureIds(html));
@@ -74,7 +74,7 @@ namespace LanraVex.Modules.LanraVexGallery.Tests
 		}
 
 		[Fact]
-		public void J5_DeepLinkStartsAtThePictureAndOpensIt()
+		public void DeepLinkStartsAtThePictureAndOpensIt()
 		{
 			string html = Get("?ppk=1&mid=1");
 			Assert.Contains("start: '1'", html);
@@ -82,7 +82,7 @@ namespace LanraVex.Modules.LanraVexGallery.Tests
 		}
 
 		[Fact]
-		public void J6_ThemesRegisterTheirFilesOnce()
+		public void ThemesRegisterTheirFilesOnce()
 		{
 			string classic = Get("?mid=1"), themed = Get("?mid=2");
 			Assert.Contains("/DesktopModules/LanraVexGallery/resources/ImageSlider.css", classic);
@@ -100,7 +100,7 @@ namespace LanraVex.Modules.LanraVexGallery.Tests
 		}
 
 		[Fact]
-		public void J7_MissingSettingsAreLoggedAndThePageRenders()
+		public void MissingSettingsAreLoggedAndThePageRenders()
 		{
 			Assert.Contains("ContentPane", Get("?mid=6"));
 			string log = File.ReadAllText(Environment.GetEnvironmentVariable("LVG_LOG") ?? "../../../../src/App_Data/EventLog.txt");
