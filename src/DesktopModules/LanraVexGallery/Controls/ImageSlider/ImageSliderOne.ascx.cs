@@ -419,8 +419,7 @@ namespace LanraVex.Modules.LanraVexGallery
                         slideBorder = "";
 
                         slideBorder2 = "<div id=\"slider-border1_\" class=\"slider-border1";
-                        string t = myappSettings.CSSThemeDisplayStyle;
-                        switch (t)
+                        switch (myappSettings.CSSThemeDisplayStyle)
                         {
                             case "nivoSlider3":
                                 myappSettings.CSSThemeDisplayStyle = "nivoSlider2";
@@ -462,8 +461,7 @@ namespace LanraVex.Modules.LanraVexGallery
                         if (Request.QueryString["mid"] == this.ModuleId.ToString())
                         {
                             int myppkvalue = System.Convert.ToInt32(Request.QueryString["ppk"]);
-                            DataSet ds = new DataSet();
-                            ds = DataAcess.GetOnlyRandomImagesFromGallerySorting(System.Convert.ToInt32(myappSettings.GalleryID), System.Convert.ToBoolean(myappSettings.RandomizeMedia), myappSettings.MediaSorting, myappSettings.MediaSortingAscType);
+                            DataSet ds = DataAcess.GetOnlyRandomImagesFromGallerySorting(System.Convert.ToInt32(myappSettings.GalleryID), System.Convert.ToBoolean(myappSettings.RandomizeMedia), myappSettings.MediaSorting, myappSettings.MediaSortingAscType);
                             ds.Tables[0].PrimaryKey = new DataColumn[] { ds.Tables[0].Columns["PictureID"] };
                             int myGotoSlider = ds.Tables[0].Rows.IndexOf(ds.Tables[0].Rows.Find(myppkvalue));
                             SliderStart = myGotoSlider.ToString();
