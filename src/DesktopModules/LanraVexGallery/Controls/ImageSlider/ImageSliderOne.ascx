@@ -4,7 +4,7 @@
 <div class="lvg-theme" <%= nivoTheme %>>
 <div id="<%= ModulNr %>" class="lvg-slider <%= isCssClass %>">
 <asp:Repeater ID="repImageSlider" runat="server" DataSourceID="odsGetOnlyImages"><ItemTemplate>
-<div class="lvg-slide"><a href="<%# LinkOrLightbox(Eval("FileUrl"), Eval("MediaUrl"), Eval("PictureID")) %>" rel="<%# RelLink() %>"<%# TargetWin() %> data-pid="<%# Eval("PictureID") %>" data-title="<%# Eval("Title") %>" data-description="<%# GetDescription3(Eval("Description"), Eval("PictureID")) %>"><img <%# GetAlt(Eval("Title"), Eval("PictureID")) %> src="<%# GetThumbPath(Eval("FileName")) %>" <%# imageItemstyle %> /></a><%# ImageSliderTD(Eval("Title"), Eval("Description"), Eval("PictureID")) %></div>
+<div class="lvg-slide"><a href="<%# LinkOrLightbox(Eval("FileUrl"), Eval("MediaUrl"), Eval("PictureID")) %>" rel="<%# RelLink() %>"<%# TargetWin() %> data-pid="<%# Eval("PictureID") %>" data-title="<%# Eval("Title") %>" data-description="<%# GetLightboxDescription(Eval("Description"), Eval("PictureID")) %>"><img <%# GetAlt(Eval("Title"), Eval("PictureID")) %> src="<%# GetThumbPath(Eval("FileName")) %>" <%# imageItemstyle %> /></a><%# ImageSliderTD(Eval("Title"), Eval("Description"), Eval("PictureID")) %></div>
 </ItemTemplate></asp:Repeater>
 </div>
 </div>

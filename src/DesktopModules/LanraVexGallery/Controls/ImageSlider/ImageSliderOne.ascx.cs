@@ -169,12 +169,12 @@ namespace LanraVex.Modules.LanraVexGallery
             return strReturn;
         }
         /// <summary>
-        /// Gets the description3.
+        /// Gets the lightbox description.
         /// </summary>
         /// <param name="Descp">The descp.</param>
         /// <param name="oPictureID">The o picture ID.</param>
         /// <returns></returns>
-        protected string GetDescription3(object Descp, object oPictureID)
+        protected string GetLightboxDescription(object Descp, object oPictureID)
         {
             if (myappSettings.LightboxDescription == "true")
                 return Descp.ToString().Replace(DataAcess.QUOTE, DataAcess.BR);
